@@ -36,7 +36,7 @@ public class RamTest : System.Web.UI.Page
 		string markImageFileName = @"C:\Development\orbid\test\000000000000001.bmp";
         // The Bitmap is opened on a fixed file, so a missing or unreadable image throws here,
         // before the try below, and the click fails.
-        System.Drawing.Bitmap markImage = new System.Drawing.Bitmap(markImageFileName);
+        using System.Drawing.Bitmap markImage = new System.Drawing.Bitmap(markImageFileName);
         // Starts null and is passed by ref, so the decoder can hand back an image through it.
         System.Drawing.Bitmap redictImage = null;
         String DecodedSerialNumber = String.Empty;

@@ -68,8 +68,9 @@ public class WaMTest : System.Web.UI.Page
 			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\5.tif");
 			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\5.png");
 		}
-		catch (Orbid2DMILib.WaM.WriteAMarkException)
+		catch (Orbid2DMILib.WaM.WriteAMarkException ex)
 		{
+            Label1.Text = ex.Message;
         }
 	}
 }

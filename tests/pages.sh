@@ -17,7 +17,7 @@ click() {
 starts() { [[ $(head -c 4 "C:\temp\benchmark\\$1" | tr -d '\0') == $2* ]]; }
 
 click wam_test.aspx Button2 TextBox2
-[ $code = 200 ] && [ -z "$(ls)" ]; ok "write marks with no in.txt writes nothing"
+[ $code = 200 ] && [ -z "$(ls)" ] && grep -q '>No input file' $page; ok "write marks with no in.txt writes nothing and says so"
 
 printf '1\n77\n' > 'c:\temp\benchmark\in.txt'
 click wam_test.aspx Button2 TextBox2
