@@ -56,17 +56,17 @@ public class WaMTest : System.Web.UI.Page
 			WaM.Benchmark(@"c:\temp\benchmark\in.txt", @"c:\temp\benchmark", "bmp");
 			// Save the file in Portable Layout .plt format.
 			FileName = @"C:\temp\benchmark\1.plt";
-			WaM.SaveMarkToFile(Convert.ToUInt64(12345), FileName);
+			WaM.SaveMarkToFile(12345, FileName);
 			// Save the file in Encapsulated Post Script .eps format.
 			FileName = @"C:\temp\benchmark\2.eps";
-			WaM.SaveMarkToFile(Convert.ToUInt64(56789), FileName);
+			WaM.SaveMarkToFile(56789, FileName);
 			// The same serial number 2222 goes to every format below, so their outputs can be
 			// compared directly.
-			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\4.wmf");
-			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\4.emf");
-			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\5.bmp");
-			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\5.tif");
-			WaM.SaveMarkToFile(Convert.ToUInt64(2222), @"C:\temp\benchmark\5.png");
+			WaM.SaveMarkToFile(2222, @"C:\temp\benchmark\4.wmf");
+			WaM.SaveMarkToFile(2222, @"C:\temp\benchmark\4.emf");
+			WaM.SaveMarkToFile(2222, @"C:\temp\benchmark\5.bmp");
+			WaM.SaveMarkToFile(2222, @"C:\temp\benchmark\5.tif");
+			WaM.SaveMarkToFile(2222, @"C:\temp\benchmark\5.png");
 		}
 		catch (Orbid2DMILib.WaM.WriteAMarkException ex)
 		{
