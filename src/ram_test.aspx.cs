@@ -38,7 +38,7 @@ public class RamTest : System.Web.UI.Page
         // before the try below, and the click fails.
         using System.Drawing.Bitmap markImage = new System.Drawing.Bitmap(markImageFileName);
         // Starts null and is passed by ref, so the decoder can hand back an image through it.
-        System.Drawing.Bitmap redictImage = null;
+        System.Drawing.Bitmap returnedImage = null;
         String DecodedSerialNumber = String.Empty;
 
         // Use the GetSerialNumberByCompany method to get the serial number.
@@ -46,7 +46,7 @@ public class RamTest : System.Web.UI.Page
         {
             // Only ReadAMarkException is caught, so a failed decode leaves the text box empty
             // rather than failing the page.
-            DecodedSerialNumber = RaM.GetSerialNumberByCompany(markImage, ref redictImage);
+            DecodedSerialNumber = RaM.GetSerialNumberByCompany(markImage, ref returnedImage);
         }
         catch (Orbid2DMILib.RaM.ReadAMarkException)
         {

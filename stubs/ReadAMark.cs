@@ -28,7 +28,7 @@ public class ReadAMark
 
     static BinaryBitmap Binarize(Bitmap image) => new BinaryBitmap(new HybridBinarizer(new BitmapLuminanceSource(image)));
 
-    public string GetSerialNumberByCompany(Bitmap markImage, ref Bitmap redictImage)
+    public string GetSerialNumberByCompany(Bitmap markImage, ref Bitmap returnedImage)
     {
         string serialNumber = null, reason = null;
         Result result = new DataMatrixReader().decode(Binarize(markImage));
@@ -48,8 +48,8 @@ public class ReadAMark
     public void Benchmark(string inputDirectory, string outputDirectory, int count) =>
         Run(inputDirectory, outputDirectory, count, "benchmark.txt", image =>
         {
-            Bitmap redictImage = null;
-            try { return GetSerialNumberByCompany(image, ref redictImage); }
+            Bitmap returnedImage = null;
+            try { return GetSerialNumberByCompany(image, ref returnedImage); }
             catch (ReadAMarkException e) { return e.Message; }
         });
 
